@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Xml;
+using System.Xml.Serialization;
+using Selmevik.CarrePhrAggregator.DataSpecification;
+
+namespace Selmevik.CarrePhrAggregator.Rum
+{
+    /// <summary>
+    /// Holds one instance of every exported IPhrInput type found in the DLLs next to this assembly,
+    /// created once at construction.
+    /// </summary>
+    public class Rum
+    {
+        private readonly List<IPhrInput> _availablePhrs = new List<IPhrInput>();
+
+        public Rum()
+        {
+            // Strips the file URI prefix from CodeBase to get a local path; an empty directory
+            // name falls back to the current directory.
+            var path = Path.GetFullPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Replace(@"file:///", "")) ?? "");
+            var files = Directory.GetFiles(path, "*.dll");
+            var reflectionResults = files.Select(file =>
+            {
+                var asm = Assembly.LoadFile(file);
+                return asm.GetExportedTypes().Select(type => new {asm, type});
+            }).SelectMany(i => i).Where(i => typeof (IPhrInput).IsAssignableFrom(i.type) && i.type != typeof(IPhrInput));
+            // Each matching type needs a public parameterless constructor; an abstract type or a
+            // failing constructor throws and stops construction.
+            object[] input = reflectionResults.Select(i => (object) Activator.CreateInstance(i.type)).ToArray();
+            _availablePhrs.AddRange(input.Select(i => (IPhrInput) i));
+        }
+
+        public List<PhrData> GetPatientData(PatientIdentifier p)
+        {
+            var result = new List<PhrData>();
+            foreach (var phr in _availablePhrs)
+            {
+                // A plugin with a null Source counts as not set up and is left out.
+                if (phr.Source != null)
+                {
+                    result.Add(phr.GetData(p));
+                }
+            }
+            return result;
+        }
+
+        public static XmlDocument ToXml(List<PhrData> input)
+        {
+            var x = new XmlSerializer(typeof(List<PhrData>));
+            var s = new MemoryStream();
+            x.Serialize(s, input);
+            var d = new XmlDocument();
+            // Rewinds the stream so the serialized bytes are read from the start.
+            s.Position = 0;
+            d.LoadXml(Encoding.UTF8.GetString(s.ToArray()));
+            return d;
+        }
+
+        public PhrData GetPatientData(PatientIdentifier p, IPhrInput phrInput)
+        {
+            return phrInput.GetData(p);
+        }
+    }
+}
