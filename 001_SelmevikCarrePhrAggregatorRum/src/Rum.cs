@@ -20,9 +20,8 @@ namespace Selmevik.CarrePhrAggregator.Rum
 
         public Rum()
         {
-            // Strips the file URI prefix from CodeBase to get a local path; an empty directory
-            // name falls back to the current directory.
-            var path = Path.GetFullPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase.Replace(@"file:///", "")) ?? "");
+            // Takes the folder of this assembly's own file, wherever the program is run from.
+            var path = Path.GetFullPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "");
             var files = Directory.GetFiles(path, "*.dll");
             var reflectionResults = files.Select(file =>
             {
