@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Selmevik.CarrePhrAggregator.DataSpecification;
 using Xunit;
 
@@ -27,6 +28,13 @@ namespace Selmevik.CarrePhrAggregator.Rum.Tests
         }
     }
 
+    public abstract class AbstractSource : IPhrInput
+    {
+        public abstract SourceIdentifier Source { get; }
+
+        public abstract PhrData GetData(PatientIdentifier p);
+    }
+
     public class RumTests
     {
         private readonly PatientIdentifier _patient = new PatientIdentifier { InternalId = Guid.NewGuid() };
@@ -34,7 +42,13 @@ namespace Selmevik.CarrePhrAggregator.Rum.Tests
         [Fact]
         public void CollectsFromEveryPluginWhoseSourceIsSet()
         {
-            var result = new Rum().GetPatientData(_patient);
+            // A native library beside the plug-ins holds no managed types.
+            var native = Path.Combine(Path.GetDirectoryName(typeof(Rum).Assembly.Location), "native.dll");
+            File.WriteAllBytes(native, new byte[] { 0x4D, 0x5A });
+            var rum = new Rum();
+            File.Delete(native);
+
+            var result = rum.GetPatientData(_patient);
 
             var data = Assert.Single(result);
             Assert.Same(_patient, data.Patient);

@@ -23,13 +23,25 @@ namespace Selmevik.CarrePhrAggregator.Rum
             // Takes the folder of this assembly's own file, wherever the program is run from.
             var path = Path.GetFullPath(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) ?? "");
             var files = Directory.GetFiles(path, "*.dll");
-            var reflectionResults = files.Select(file =>
+            var reflectionResults = files.Where(file =>
+            {
+                // A native library next to the assemblies is no managed assembly and is skipped.
+                try
+                {
+                    AssemblyName.GetAssemblyName(file);
+                    return true;
+                }
+                catch (BadImageFormatException)
+                {
+                    return false;
+                }
+            }).Select(file =>
             {
                 var asm = Assembly.LoadFile(file);
                 return asm.GetExportedTypes().Select(type => new {asm, type});
-            }).SelectMany(i => i).Where(i => typeof (IPhrInput).IsAssignableFrom(i.type) && i.type != typeof(IPhrInput));
-            // Each matching type needs a public parameterless constructor; an abstract type or a
-            // failing constructor throws and stops construction.
+            }).SelectMany(i => i).Where(i => typeof (IPhrInput).IsAssignableFrom(i.type) && i.type != typeof(IPhrInput) && !i.type.IsAbstract);
+            // Abstract types and interfaces are skipped; each other matching type needs a public
+            // parameterless constructor, and a failing constructor throws and stops construction.
             object[] input = reflectionResults.Select(i => (object) Activator.CreateInstance(i.type)).ToArray();
             _availablePhrs.AddRange(input.Select(i => (IPhrInput) i));
         }
