@@ -42,8 +42,7 @@ namespace Selmevik.CarrePhrAggregator.Rum
             }).SelectMany(i => i).Where(i => typeof (IPhrInput).IsAssignableFrom(i.type) && i.type != typeof(IPhrInput) && !i.type.IsAbstract);
             // Abstract types and interfaces are skipped; each other matching type needs a public
             // parameterless constructor, and a failing constructor throws and stops construction.
-            object[] input = reflectionResults.Select(i => (object) Activator.CreateInstance(i.type)).ToArray();
-            _availablePhrs.AddRange(input.Select(i => (IPhrInput) i));
+            _availablePhrs.AddRange(reflectionResults.Select(i => (IPhrInput) Activator.CreateInstance(i.type)));
         }
 
         public List<PhrData> GetPatientData(PatientIdentifier p)
